@@ -73,6 +73,7 @@ public class AdsController : MonoBehaviour
         instance.hideBannerAdmob();
         if (Advertisement.IsReady(zone))
         {
+            StartCoroutine(WaitForAd());
             Advertisement.Show(zone, options);
         }
     }

@@ -1,0 +1,13 @@
+namespace DalnoRa.Game.Common
+{
+    // The player's coins.
+    public class CoinsSystem
+    {
+        public int coins { get; private set; }
+
+        public void BuyCoins(int amount)
+        {
+            coins += amount;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DalnoRa.Game.Common
+{
+    public class GameConfiguration
+    {
+        public int rewardedAdCoins = 100;
+    }
+}
