@@ -71,7 +71,7 @@ namespace GoogleMobileAds.Api
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
-        public void Destroy() => Destroyed = true;
+        public void Destroy() { Destroyed = true; Shown = false; }
 
         // The viewer opens the ad, then closes it.
         protected void Open()
