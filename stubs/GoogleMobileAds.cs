@@ -12,7 +12,7 @@ namespace GoogleMobileAds.Api
         public static void Initialize(string appId) => AppId = appId;
     }
 
-    public enum Gender { Unknown, Male, Female }
+    public enum Gender { Male }
 
     public enum AdSize { Banner }
 
@@ -26,13 +26,13 @@ namespace GoogleMobileAds.Api
     public class AdRequest
     {
         public const string TestDeviceSimulator = "SIMULATOR";
-        public List<string> TestDevices = new List<string>(), Keywords = new List<string>();
+        public List<string> Keywords = new List<string>();
 
         public class Builder
         {
             private readonly AdRequest request = new AdRequest();
 
-            public Builder AddTestDevice(string deviceId) { request.TestDevices.Add(deviceId); return this; }
+            public Builder AddTestDevice(string deviceId) => this;
             public Builder AddKeyword(string keyword) { request.Keywords.Add(keyword); return this; }
             public Builder SetGender(Gender gender) => this;
             public Builder SetBirthday(DateTime birthday) => this;

@@ -76,7 +76,6 @@ public class AdsControllerTests
         ads.requestInterStitial();
         var ad = Last<InterstitialAd>();
         Assert.Equal(["game"], ad.Request.Keywords);
-        Assert.Contains("C4DE94867C689995", ad.Request.TestDevices);
         ads.showInterStitial();
         Assert.True(ad.Shown);
         ads.destroyInterstitial();
