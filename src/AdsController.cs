@@ -39,7 +39,11 @@ public class AdsController : MonoBehaviour
         Debug.Log("___Init Unity Ads Android");
         // Runs before the singleton check, so a duplicate controller also initializes Unity Ads
         // before it is destroyed. The second argument turns on test mode.
+#if UNITY_IOS
+        Advertisement.Initialize(unityIosId, true);
+#else
         Advertisement.Initialize(unityAndroidId, true);
+#endif
 
 
         if (instance == null) {
@@ -144,7 +148,11 @@ public class AdsController : MonoBehaviour
     // Banner Admob
     void initAdmob() {
         // Runs from Start, so the banner is requested after every Awake has run.
+#if UNITY_IOS
+        MobileAds.Initialize (iOSAppId);
+#else
         MobileAds.Initialize (AndroidAppId);
+#endif
         requestBannerAdmob();
     }
     
@@ -164,6 +172,9 @@ public class AdsController : MonoBehaviour
     public void requestBannerAdmob() {
         string adUnitId;
         adUnitId = BannerAndroidId;
+#if UNITY_IOS
+        adUnitId = BannerIosId;
+#endif
 
         // Destroys the previous native banner so only one view exists at a time.
         if (bannerView != null)
@@ -230,6 +241,9 @@ public class AdsController : MonoBehaviour
     public void requestInterStitial() {
         string adUnitId;
         adUnitId = InterstitialAndroidId;
+#if UNITY_IOS
+        adUnitId = InterstitialIosId;
+#endif
 
         // Each call creates a new interstitial and replaces the field.
         interstitial = new InterstitialAd(adUnitId);
