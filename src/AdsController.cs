@@ -105,16 +105,16 @@ public class AdsController : MonoBehaviour
                         }, false);
                     }
                    
-                };
+                }
                     // The game continues only when NoMovesOrTimePopup set its flag before this ad.
                     // Clearing the flag keeps a later rewarded ad from continuing the game again.
-                    var game2 = NoMovesOrTimePopup.instance;
-                    var canAddCoins = game2.getFlagViewAds();
-                    if (canAddCoins)
+                    var noMovesPopup = NoMovesOrTimePopup.instance;
+                    var canContinue = noMovesPopup.getFlagViewAds();
+                    if (canContinue)
                     {
                         Debug.Log("___view Ads get 100 coin");
-                        game2.processContinueGame();
-                        game2.setFlagViewAds(false);
+                        noMovesPopup.processContinueGame();
+                        noMovesPopup.setFlagViewAds(false);
                     }
 
                 break;
